@@ -148,7 +148,7 @@ namespace FileStructureValidationWPF
             }
         }
 
-        private void ConvertHeader(string[] lines, char delimiter)
+        internal void ConvertHeader(string[] lines, char delimiter)
         {
             string[] cols = lines[0].Split(delimiter);
 
@@ -413,7 +413,7 @@ namespace FileStructureValidationWPF
         /// Each body row becomes one BodyDetails; a row is invalid when any field appended its name
         /// to Message, and Message then lists every failing field separated by tabs.
         /// </summary>
-        private void ConvertBody(string[] lines, char delimiter)
+        internal void ConvertBody(string[] lines, char delimiter)
         {
             BodyDetailsList = new System.Collections.ObjectModel.ObservableCollection<BodyDetails>();
             // Start from row 1 because row 0 contains the Header
