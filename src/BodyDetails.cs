@@ -23,13 +23,11 @@ namespace FileStructureValidationWPF
                 // equals it.
                 if (_AMT != value)
                 {
-                   // Leading zeros are stripped before trimming, so a value with leading spaces
-                   // keeps its zeros: " 0012" stays "0012". A null value throws here.
-                   _AMT = value.TrimStart('0').Trim();
-                   // An amount like "0000,75" becomes ",75" after stripping zeros; this turns it
-                   // into "0", dropping the fraction. An all-zero amount becomes an empty string,
-                   // not "0".
-                   if (_AMT.IndexOf(',') == 0) _AMT = "0";
+                   // A null value throws here.
+                   _AMT = value.Trim().TrimStart('0');
+                   // An amount like "0000,75" becomes ",75" after stripping zeros, and an all-zero
+                   // amount becomes empty; both get their "0" back.
+                   if (_AMT.Length == 0 || _AMT.IndexOf(',') == 0) _AMT = "0" + _AMT;
                     RaisePropertyChanged("AMT");
                 }
             }
@@ -119,10 +117,10 @@ namespace FileStructureValidationWPF
             {
                 if (_MOL_BAS != value)
                 {
-                    // Trimming happens first here, unlike AMT, so " 0012" becomes "12". The same
-                    // ",xx" to "0" and all-zero to empty rules apply to every salary part below.
+                    // As for AMT, " 0012" becomes "12", ",xx" becomes "0,xx" and all zeros "0";
+                    // the same applies to every salary part below.
                     _MOL_BAS = value.Trim().TrimStart('0');
-                    if (_MOL_BAS.IndexOf(',')==0) _MOL_BAS="0";
+                    if (_MOL_BAS.Length == 0 || _MOL_BAS.IndexOf(',') == 0) _MOL_BAS = "0" + _MOL_BAS;
                     RaisePropertyChanged("MOL_BAS");
                 }
             }
@@ -137,7 +135,7 @@ namespace FileStructureValidationWPF
                 if (_MOL_HAL != value)
                 {
                     _MOL_HAL = value.Trim().TrimStart('0');
-                    if (_MOL_HAL.IndexOf(',') == 0) _MOL_HAL = "0";
+                    if (_MOL_HAL.Length == 0 || _MOL_HAL.IndexOf(',') == 0) _MOL_HAL = "0" + _MOL_HAL;
                     RaisePropertyChanged("MOL_HAL");
                 }
             }
@@ -152,7 +150,7 @@ namespace FileStructureValidationWPF
                 if (_MOL_OEA != value)
                 {
                     _MOL_OEA = value.Trim().TrimStart('0');
-                    if (_MOL_OEA.IndexOf(',') == 0) _MOL_OEA = "0";
+                    if (_MOL_OEA.Length == 0 || _MOL_OEA.IndexOf(',') == 0) _MOL_OEA = "0" + _MOL_OEA;
                     RaisePropertyChanged("MOL_OEA");
                 }
             }
@@ -167,7 +165,7 @@ namespace FileStructureValidationWPF
                 if (_MOL_DED != value)
                 {
                     _MOL_DED = value.Trim().TrimStart('0');
-                    if (_MOL_DED.IndexOf(',') == 0) _MOL_DED = "0";
+                    if (_MOL_DED.Length == 0 || _MOL_DED.IndexOf(',') == 0) _MOL_DED = "0" + _MOL_DED;
                     RaisePropertyChanged("MOL_DED");
                 }
             }

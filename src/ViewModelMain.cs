@@ -139,10 +139,8 @@ namespace FileStructureValidationWPF
                 }
                 catch (Exception ex)
                 {
-                    // Any failure in reading, splitting or converting lands here, including an
-                    // IndexOutOfRangeException or FormatException from ConvertBody, so a
-                    // half-built BodyDetailsList may remain while the display keeps the previous
-                    // list.
+                    // Any failure in reading, splitting or converting lands here, so a half-built
+                    // BodyDetailsList may remain while the display keeps the previous list.
                     MessageBox.Show("Couldn't Read The File", "Confirmation");
                 }
             }
@@ -179,10 +177,7 @@ namespace FileStructureValidationWPF
                 if (cols[0] == null || String.IsNullOrEmpty(cols[0]) || String.IsNullOrWhiteSpace(cols[0]) ||
                         cols[0].Length != 4)
                 {
-                    // Header messages are assigned with =, not +=, so only the last failing field
-                    // is kept in the message, though any failure still makes the header invalid
-                    // below.
-                    hd.Message = "DEST_ID" + "\t";
+                    hd.Message += "DEST_ID" + "\t";
                 }
 
 
@@ -197,15 +192,15 @@ namespace FileStructureValidationWPF
                     hd.ESTB_ID = cols[1] != null ? cols[1] : "";
                     // Check for constraint violations
                     if (cols[1] == null || String.IsNullOrEmpty(cols[1]) || String.IsNullOrWhiteSpace(cols[1]) ||
-                           !System.Text.RegularExpressions.Regex.IsMatch(cols[1], "\\d") ||
+                           !System.Text.RegularExpressions.Regex.IsMatch(cols[1].Trim(), "^\\d+$") ||
                            cols[1].Length > 10)
                     {
-                        hd.Message = "ESTB_ID" + "\t"; ;
+                        hd.Message += "ESTB_ID" + "\t"; ;
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "ESTB_ID" + "\t"; ;
+                    hd.Message += "ESTB_ID" + "\t"; ;
                 }
 
 
@@ -224,12 +219,12 @@ namespace FileStructureValidationWPF
                     if (cols[2] == null || String.IsNullOrEmpty(cols[2]) || String.IsNullOrWhiteSpace(cols[2]) ||
                         cols[2].Length != 24)
                     {
-                        hd.Message = "BANK_ACC" + "\t";
+                        hd.Message += "BANK_ACC" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "BANK_ACC" + "\t";
+                    hd.Message += "BANK_ACC" + "\t";
                 }
 
 
@@ -246,12 +241,12 @@ namespace FileStructureValidationWPF
                     // Check for constraint violations
                     if (cols[3] == null || String.IsNullOrEmpty(cols[3]) || !cols[3].Equals("SAR"))
                     {
-                        hd.Message = "32A-CCY" + "\t"; ;
+                        hd.Message += "32A-CCY" + "\t"; ;
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "32A-CCY" + "\t";
+                    hd.Message += "32A-CCY" + "\t";
                 }
 
 
@@ -266,14 +261,14 @@ namespace FileStructureValidationWPF
                     hd.VAL = cols[4] != null ? cols[4] : "";
                     // Check for constraint violations
                     if (cols[4] == null || String.IsNullOrEmpty(cols[4]) || String.IsNullOrWhiteSpace(cols[4]) ||
-                        !System.Text.RegularExpressions.Regex.IsMatch(cols[4], "\\d") || cols[4].Length != 8)
+                        !System.Text.RegularExpressions.Regex.IsMatch(cols[4], "^\\d+$") || cols[4].Length != 8)
                     {
-                        hd.Message = "32A-VAL" + "\t"; ;
+                        hd.Message += "32A-VAL" + "\t"; ;
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "32A-VAL" + "\t";
+                    hd.Message += "32A-VAL" + "\t";
                 }
 
 
@@ -288,14 +283,14 @@ namespace FileStructureValidationWPF
                     hd.AMT = cols[5] != null ? cols[5] : "";
                     // Check for constraint violations
                     if (cols[5] == null || String.IsNullOrEmpty(cols[5]) || String.IsNullOrWhiteSpace(cols[5]) ||
-                        !System.Text.RegularExpressions.Regex.IsMatch(cols[5], "\\d"))
+                        !System.Text.RegularExpressions.Regex.IsMatch(cols[5].Trim(), "^\\d*[.,]?\\d+$"))
                     {
-                        hd.Message = "32A-AMT" + "\t";
+                        hd.Message += "32A-AMT" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "32A-AMT" + "\t";
+                    hd.Message += "32A-AMT" + "\t";
                 }
 
 
@@ -312,12 +307,12 @@ namespace FileStructureValidationWPF
                     if (cols[6] != null && !String.IsNullOrEmpty(cols[6]) && !String.IsNullOrWhiteSpace(cols[6])
                        && !System.Text.RegularExpressions.Regex.IsMatch(cols[6], "\\d"))
                     {
-                        hd.Message = "D-DATE" + "\t"; ;
+                        hd.Message += "D-DATE" + "\t"; ;
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "D-DATE" + "\t";
+                    hd.Message += "D-DATE" + "\t";
                 }
 
 
@@ -335,12 +330,12 @@ namespace FileStructureValidationWPF
                     if (cols[7] == null || String.IsNullOrEmpty(cols[7]) || String.IsNullOrWhiteSpace(cols[7]) ||
                         cols[7].Length > 16)
                     {
-                        hd.Message = "FILE_REF" + "\t";
+                        hd.Message += "FILE_REF" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "FILE_REF" + "\t";
+                    hd.Message += "FILE_REF" + "\t";
                 }
 
 
@@ -357,12 +352,12 @@ namespace FileStructureValidationWPF
                     // Check for constraint violations
                     if (cols[8] != null && !String.IsNullOrWhiteSpace(cols[8]) && cols[8].Length != 6)
                     {
-                        hd.Message = "FILE_REJCDE" + "\t";
+                        hd.Message += "FILE_REJCDE" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "FILE_REJCDE" + "\t";
+                    hd.Message += "FILE_REJCDE" + "\t";
                 }
 
 
@@ -380,12 +375,12 @@ namespace FileStructureValidationWPF
                     // Check for constraint violations
                     if (cols[9] == null || String.IsNullOrEmpty(cols[9]) || (cols[9].IndexOf('-') != 1 && cols[9].IndexOf('-') != 2))
                     {
-                        hd.Message = "MOL_ESTBID" + "\t";
+                        hd.Message += "MOL_ESTBID" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message = "MOL_ESTBID" + "\t";
+                    hd.Message += "MOL_ESTBID" + "\t";
                     // Setting VALID here is redundant with the final check, since Message is
                     // already non-empty and the else branch sets VALID to false.
                     hd.VALID = false;
@@ -581,8 +576,8 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[6] != null && !String.IsNullOrEmpty(cols[6]) &&
                                         !String.IsNullOrWhiteSpace(cols[6]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[6].Trim(), "\\d") &&
-                                        !bd.MOL_BAS.Equals("0") && cols[6].TrimStart('0').Trim().Length <= 12))
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[6].Trim(), "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_BAS, "[1-9]") && cols[6].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_BAS" + "\t"; ;
                                         bd.VALID = false;
@@ -606,7 +601,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[7] != null && !String.IsNullOrEmpty(cols[7]) &&
                                         !String.IsNullOrWhiteSpace(cols[7]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[7].Trim(), "\\d") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[7].Trim(), "^\\d*[.,]?\\d+$") &&
                                         cols[7].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_HAL" + "\t"; ;
@@ -631,7 +626,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[8] != null && !String.IsNullOrEmpty(cols[8]) &&
                                         !String.IsNullOrWhiteSpace(cols[8]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[8], "\\d") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[8].Trim(), "^\\d*[.,]?\\d+$") &&
                                         cols[8].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_OEA" + "\t"; ;
@@ -657,7 +652,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[9] != null && !String.IsNullOrEmpty(cols[9]) &&
                                         !String.IsNullOrWhiteSpace(cols[9]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[9].Trim(), "\\d") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[9].Trim(), "^\\d*[.,]?\\d+$") &&
                                         cols[9].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_DED" + "\t"; ;
@@ -682,7 +677,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (cols[10] == null || String.IsNullOrEmpty(cols[10]) ||
                                         String.IsNullOrWhiteSpace(cols[10]) ||
-                                        !System.Text.RegularExpressions.Regex.IsMatch(cols[10].Trim(), "\\d") ||
+                                        !System.Text.RegularExpressions.Regex.IsMatch(cols[10].Trim(), "^\\d+$") ||
                                         cols[10].Trim().Length != 10)
                                     {
                                         bd.Message += "MOL_ID" + "\t"; ;
@@ -753,9 +748,9 @@ namespace FileStructureValidationWPF
                                 // the file cannot contain (success + AMT = 0)
                                 if (!(cols[0] != null && !String.IsNullOrEmpty(cols[0]) &&
                                         !String.IsNullOrWhiteSpace(cols[0]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[0].Trim(), "\\d") &&
-                                        !(statusflag == true && cols[12].ToUpper().Equals("SUCCESS") &&
-                                         cols[0].Trim().Equals("0")) && cols[0].TrimStart('0').Trim().Length <= 12))
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[0].Trim(), "^\\d*[.,]?\\d+$") &&
+                                        !(statusflag == true && cols[12].Trim().ToUpper().Equals("SUCCESS") &&
+                                         bd.AMT.Equals("0")) && cols[0].TrimStart('0').Trim().Length <= 12))
                                 {
                                     bd.Message += "32B-AMT" + "\t";
                                     bd.VALID = false;
@@ -789,16 +784,14 @@ namespace FileStructureValidationWPF
 
                                 // Conditions to calculate and compare MOL_BAS + MOL_HAL + MOL_OEA - MOL_DED with AMT
                                 if (statusflag == true && cols[12].Trim().ToUpper().Equals("SUCCESS") &&
-                                       System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_BAS, "\\d") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_HAL, "\\d") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_DED, "\\d") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_OEA, "\\d") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.AMT, "\\d"))
+                                       System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_BAS, "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_HAL, "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_DED, "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_OEA, "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.AMT, "^\\d*[.,]?\\d+$"))
                                 {
-                                    // Convert.ToDecimal uses the current culture and throws
-                                    // FormatException for values like "12a" that pass the digit
-                                    // test; that exception ends the whole file read in the outer
-                                    // catch.
+                                    // Only numbers reach Convert.ToDecimal, which reads them in
+                                    // the current culture.
                                     if (Convert.ToDecimal(bd.AMT) != Convert.ToDecimal(bd.MOL_BAS) +
                                         Convert.ToDecimal(bd.MOL_HAL) + Convert.ToDecimal(bd.MOL_OEA) -
                                          Convert.ToDecimal(bd.MOL_DED))
