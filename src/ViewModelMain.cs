@@ -13,6 +13,10 @@ namespace FileStructureValidationWPF
         ICommand _ValidClick;
         ICommand _ErrorClick;
 
+        // A number field holds digits only; an amount may also have one decimal mark.
+        const string WholeNumberPattern = "^\\d+$";
+        const string AmountPattern = "^\\d*[.,]?\\d+$";
+
         // commands
         public ICommand OpenFileDialogCommand
         {
@@ -192,7 +196,7 @@ namespace FileStructureValidationWPF
                     hd.ESTB_ID = cols[1] != null ? cols[1] : "";
                     // Check for constraint violations
                     if (cols[1] == null || String.IsNullOrEmpty(cols[1]) || String.IsNullOrWhiteSpace(cols[1]) ||
-                           !System.Text.RegularExpressions.Regex.IsMatch(cols[1].Trim(), "^\\d+$") ||
+                           !System.Text.RegularExpressions.Regex.IsMatch(cols[1].Trim(), WholeNumberPattern) ||
                            cols[1].Length > 10)
                     {
                         hd.Message += "ESTB_ID" + "\t"; ;
@@ -261,7 +265,7 @@ namespace FileStructureValidationWPF
                     hd.VAL = cols[4] != null ? cols[4] : "";
                     // Check for constraint violations
                     if (cols[4] == null || String.IsNullOrEmpty(cols[4]) || String.IsNullOrWhiteSpace(cols[4]) ||
-                        !System.Text.RegularExpressions.Regex.IsMatch(cols[4], "^\\d+$") || cols[4].Length != 8)
+                        !System.Text.RegularExpressions.Regex.IsMatch(cols[4], WholeNumberPattern) || cols[4].Length != 8)
                     {
                         hd.Message += "32A-VAL" + "\t"; ;
                     }
@@ -283,7 +287,7 @@ namespace FileStructureValidationWPF
                     hd.AMT = cols[5] != null ? cols[5] : "";
                     // Check for constraint violations
                     if (cols[5] == null || String.IsNullOrEmpty(cols[5]) || String.IsNullOrWhiteSpace(cols[5]) ||
-                        !System.Text.RegularExpressions.Regex.IsMatch(cols[5].Trim(), "^\\d*[.,]?\\d+$"))
+                        !System.Text.RegularExpressions.Regex.IsMatch(cols[5].Trim(), AmountPattern))
                     {
                         hd.Message += "32A-AMT" + "\t";
                     }
@@ -576,7 +580,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[6] != null && !String.IsNullOrEmpty(cols[6]) &&
                                         !String.IsNullOrWhiteSpace(cols[6]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[6].Trim(), "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[6].Trim(), AmountPattern) &&
                                         System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_BAS, "[1-9]") && cols[6].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_BAS" + "\t"; ;
@@ -601,7 +605,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[7] != null && !String.IsNullOrEmpty(cols[7]) &&
                                         !String.IsNullOrWhiteSpace(cols[7]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[7].Trim(), "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[7].Trim(), AmountPattern) &&
                                         cols[7].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_HAL" + "\t"; ;
@@ -626,7 +630,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[8] != null && !String.IsNullOrEmpty(cols[8]) &&
                                         !String.IsNullOrWhiteSpace(cols[8]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[8].Trim(), "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[8].Trim(), AmountPattern) &&
                                         cols[8].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_OEA" + "\t"; ;
@@ -652,7 +656,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (!(cols[9] != null && !String.IsNullOrEmpty(cols[9]) &&
                                         !String.IsNullOrWhiteSpace(cols[9]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[9].Trim(), "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[9].Trim(), AmountPattern) &&
                                         cols[9].TrimStart('0').Trim().Length <= 12))
                                     {
                                         bd.Message += "MOL_DED" + "\t"; ;
@@ -677,7 +681,7 @@ namespace FileStructureValidationWPF
                                     // Check for constraint violations
                                     if (cols[10] == null || String.IsNullOrEmpty(cols[10]) ||
                                         String.IsNullOrWhiteSpace(cols[10]) ||
-                                        !System.Text.RegularExpressions.Regex.IsMatch(cols[10].Trim(), "^\\d+$") ||
+                                        !System.Text.RegularExpressions.Regex.IsMatch(cols[10].Trim(), WholeNumberPattern) ||
                                         cols[10].Trim().Length != 10)
                                     {
                                         bd.Message += "MOL_ID" + "\t"; ;
@@ -748,7 +752,7 @@ namespace FileStructureValidationWPF
                                 // the file cannot contain (success + AMT = 0)
                                 if (!(cols[0] != null && !String.IsNullOrEmpty(cols[0]) &&
                                         !String.IsNullOrWhiteSpace(cols[0]) &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(cols[0].Trim(), "^\\d*[.,]?\\d+$") &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(cols[0].Trim(), AmountPattern) &&
                                         !(statusflag == true && cols[12].Trim().ToUpper().Equals("SUCCESS") &&
                                          bd.AMT.Equals("0")) && cols[0].TrimStart('0').Trim().Length <= 12))
                                 {
@@ -784,11 +788,11 @@ namespace FileStructureValidationWPF
 
                                 // Conditions to calculate and compare MOL_BAS + MOL_HAL + MOL_OEA - MOL_DED with AMT
                                 if (statusflag == true && cols[12].Trim().ToUpper().Equals("SUCCESS") &&
-                                       System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_BAS, "^\\d*[.,]?\\d+$") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_HAL, "^\\d*[.,]?\\d+$") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_DED, "^\\d*[.,]?\\d+$") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_OEA, "^\\d*[.,]?\\d+$") &&
-                                        System.Text.RegularExpressions.Regex.IsMatch(bd.AMT, "^\\d*[.,]?\\d+$"))
+                                       System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_BAS, AmountPattern) &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_HAL, AmountPattern) &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_DED, AmountPattern) &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_OEA, AmountPattern) &&
+                                        System.Text.RegularExpressions.Regex.IsMatch(bd.AMT, AmountPattern))
                                 {
                                     // Only numbers reach Convert.ToDecimal, which reads them in
                                     // the current culture.
