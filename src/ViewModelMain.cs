@@ -199,12 +199,12 @@ namespace FileStructureValidationWPF
                            !System.Text.RegularExpressions.Regex.IsMatch(cols[1].Trim(), WholeNumberPattern) ||
                            cols[1].Length > 10)
                     {
-                        hd.Message += "ESTB_ID" + "\t"; ;
+                        hd.Message += "ESTB_ID" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
                 {
-                    hd.Message += "ESTB_ID" + "\t"; ;
+                    hd.Message += "ESTB_ID" + "\t";
                 }
 
 
@@ -245,7 +245,7 @@ namespace FileStructureValidationWPF
                     // Check for constraint violations
                     if (cols[3] == null || String.IsNullOrEmpty(cols[3]) || !cols[3].Equals("SAR"))
                     {
-                        hd.Message += "32A-CCY" + "\t"; ;
+                        hd.Message += "32A-CCY" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
@@ -267,7 +267,7 @@ namespace FileStructureValidationWPF
                     if (cols[4] == null || String.IsNullOrEmpty(cols[4]) || String.IsNullOrWhiteSpace(cols[4]) ||
                         !System.Text.RegularExpressions.Regex.IsMatch(cols[4], WholeNumberPattern) || cols[4].Length != 8)
                     {
-                        hd.Message += "32A-VAL" + "\t"; ;
+                        hd.Message += "32A-VAL" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
@@ -311,7 +311,7 @@ namespace FileStructureValidationWPF
                     if (cols[6] != null && !String.IsNullOrEmpty(cols[6]) && !String.IsNullOrWhiteSpace(cols[6])
                        && !System.Text.RegularExpressions.Regex.IsMatch(cols[6], "\\d"))
                     {
-                        hd.Message += "D-DATE" + "\t"; ;
+                        hd.Message += "D-DATE" + "\t";
                     }
                 }
                 catch (IndexOutOfRangeException ioex)
@@ -583,7 +583,7 @@ namespace FileStructureValidationWPF
                                         System.Text.RegularExpressions.Regex.IsMatch(cols[6].Trim(), AmountPattern) &&
                                         System.Text.RegularExpressions.Regex.IsMatch(bd.MOL_BAS, "[1-9]") && cols[6].TrimStart('0').Trim().Length <= 12))
                                     {
-                                        bd.Message += "MOL_BAS" + "\t"; ;
+                                        bd.Message += "MOL_BAS" + "\t";
                                         bd.VALID = false;
                                     }
                                 }
@@ -608,7 +608,7 @@ namespace FileStructureValidationWPF
                                         System.Text.RegularExpressions.Regex.IsMatch(cols[7].Trim(), AmountPattern) &&
                                         cols[7].TrimStart('0').Trim().Length <= 12))
                                     {
-                                        bd.Message += "MOL_HAL" + "\t"; ;
+                                        bd.Message += "MOL_HAL" + "\t";
                                         bd.VALID = false;
                                     }
                                 }
@@ -633,7 +633,7 @@ namespace FileStructureValidationWPF
                                         System.Text.RegularExpressions.Regex.IsMatch(cols[8].Trim(), AmountPattern) &&
                                         cols[8].TrimStart('0').Trim().Length <= 12))
                                     {
-                                        bd.Message += "MOL_OEA" + "\t"; ;
+                                        bd.Message += "MOL_OEA" + "\t";
                                         bd.VALID = false;
                                     }
                                 }
@@ -659,7 +659,7 @@ namespace FileStructureValidationWPF
                                         System.Text.RegularExpressions.Regex.IsMatch(cols[9].Trim(), AmountPattern) &&
                                         cols[9].TrimStart('0').Trim().Length <= 12))
                                     {
-                                        bd.Message += "MOL_DED" + "\t"; ;
+                                        bd.Message += "MOL_DED" + "\t";
                                         bd.VALID = false;
                                     }
                                 }
@@ -684,7 +684,7 @@ namespace FileStructureValidationWPF
                                         !System.Text.RegularExpressions.Regex.IsMatch(cols[10].Trim(), WholeNumberPattern) ||
                                         cols[10].Trim().Length != 10)
                                     {
-                                        bd.Message += "MOL_ID" + "\t"; ;
+                                        bd.Message += "MOL_ID" + "\t";
                                         bd.VALID = false;
                                     }
                                 }
@@ -707,7 +707,7 @@ namespace FileStructureValidationWPF
                                     if (cols[11] == null || String.IsNullOrEmpty(cols[11]) ||
                                         String.IsNullOrWhiteSpace(cols[11]) || cols[11].Trim().Length > 16)
                                     {
-                                        bd.Message += "TRN_REF" + "\t"; ;
+                                        bd.Message += "TRN_REF" + "\t";
                                         bd.VALID = false;
                                     }
                                 }
@@ -774,7 +774,7 @@ namespace FileStructureValidationWPF
                                     if (cols[13] == null || String.IsNullOrEmpty(cols[13]) ||
                                         String.IsNullOrWhiteSpace(cols[13]) || cols[13].Trim().Length > 8)
                                     {
-                                        bd.Message += "TRN_DATE" + "\t"; ;
+                                        bd.Message += "TRN_DATE" + "\t";
                                         bd.VALID = false;
                                     }
 
