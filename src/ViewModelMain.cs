@@ -165,7 +165,6 @@ namespace FileStructureValidationWPF
             // first line; an empty header still produces one HeaderDetails with DEST_ID failing.
             if (cols.Length > 0)
             {
-                string result = "";
                 HeaderDetails hd = new HeaderDetails();
                 hd.VALID = true;
                 // Split never yields null elements, so the null branches in these checks never
@@ -399,8 +398,7 @@ namespace FileStructureValidationWPF
                 }
                 else
                 {
-                    result = "Error field(s): " + hd.Message;
-                    hd.Message = result;
+                    hd.Message = "Error field(s): " + hd.Message;
                     hd.VALID = false;
                 }
                 HeaderDetailsList.Add(hd);
@@ -815,9 +813,7 @@ namespace FileStructureValidationWPF
                                 }
                                 else
                                 {
-
-                                    string result = "Error field(s): " + bd.Message;
-                                    bd.Message = result;
+                                    bd.Message = "Error field(s): " + bd.Message;
                                 }
 
                                 BodyDetailsList.Add(bd);
