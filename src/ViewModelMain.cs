@@ -141,7 +141,7 @@ namespace FileStructureValidationWPF
                         ConvertBody(lines, '\t');
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     // Any failure in reading, splitting or converting lands here, so a half-built
                     // BodyDetailsList may remain while the display keeps the previous list.
@@ -201,7 +201,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "ESTB_ID" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "ESTB_ID" + "\t";
                 }
@@ -225,7 +225,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "BANK_ACC" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "BANK_ACC" + "\t";
                 }
@@ -247,7 +247,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "32A-CCY" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "32A-CCY" + "\t";
                 }
@@ -269,7 +269,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "32A-VAL" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "32A-VAL" + "\t";
                 }
@@ -291,7 +291,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "32A-AMT" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "32A-AMT" + "\t";
                 }
@@ -313,7 +313,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "D-DATE" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "D-DATE" + "\t";
                 }
@@ -336,7 +336,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "FILE_REF" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "FILE_REF" + "\t";
                 }
@@ -358,7 +358,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "FILE_REJCDE" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "FILE_REJCDE" + "\t";
                 }
@@ -381,7 +381,7 @@ namespace FileStructureValidationWPF
                         hd.Message += "MOL_ESTBID" + "\t";
                     }
                 }
-                catch (IndexOutOfRangeException ioex)
+                catch (IndexOutOfRangeException)
                 {
                     hd.Message += "MOL_ESTBID" + "\t";
                     // Setting VALID here is redundant with the final check, since Message is
@@ -470,7 +470,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "59-ACC" + "\t";
                                     bd.VALID = false;
@@ -494,7 +494,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "59-NAME" + "\t";
                                     bd.VALID = false;
@@ -519,7 +519,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "57-BANK" + "\t";
                                     bd.VALID = false;
@@ -537,7 +537,7 @@ namespace FileStructureValidationWPF
                                     // missing.
                                     bd.DET = cols[4] != null ? cols[4] : "";
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "DET" + "\t";
                                     bd.VALID = false;
@@ -560,7 +560,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "RET_CODE" + "\t";
                                     bd.VALID = false;
@@ -585,7 +585,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "MOL_BAS" + "\t";
                                     bd.VALID = false;
@@ -610,7 +610,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "MOL_HAL" + "\t";
                                     bd.VALID = false;
@@ -635,7 +635,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "MOL_OEA" + "\t";
                                     bd.VALID = false;
@@ -661,7 +661,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "MOL_DED" + "\t";
                                     bd.VALID = false;
@@ -686,7 +686,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "MOL_ID" + "\t";
                                     bd.VALID = false;
@@ -709,7 +709,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "TRN_REF" + "\t";
                                     bd.VALID = false;
@@ -734,7 +734,7 @@ namespace FileStructureValidationWPF
                                         bd.VALID = false;
                                     }
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "TRN_STATUS" + "\t";
                                     bd.VALID = false;
@@ -777,7 +777,7 @@ namespace FileStructureValidationWPF
                                     }
 
                                 }
-                                catch (IndexOutOfRangeException ioex)
+                                catch (IndexOutOfRangeException)
                                 {
                                     bd.Message += "TRN_DATE" + "\t";
                                     bd.VALID = false;
