@@ -23,11 +23,7 @@ namespace FileStructureValidationWPF
                 // equals it.
                 if (_AMT != value)
                 {
-                   // A null value throws here.
-                   _AMT = value.Trim().TrimStart('0');
-                   // An amount like "0000,75" becomes ",75" after stripping zeros, and an all-zero
-                   // amount becomes empty; both get their "0" back.
-                   if (_AMT.Length == 0 || _AMT.IndexOf(',') == 0) _AMT = "0" + _AMT;
+                   _AMT = WithoutLeadingZeros(value);
                     RaisePropertyChanged("AMT");
                 }
             }
@@ -117,10 +113,7 @@ namespace FileStructureValidationWPF
             {
                 if (_MOL_BAS != value)
                 {
-                    // As for AMT, " 0012" becomes "12", ",xx" becomes "0,xx" and all zeros "0";
-                    // the same applies to every salary part below.
-                    _MOL_BAS = value.Trim().TrimStart('0');
-                    if (_MOL_BAS.Length == 0 || _MOL_BAS.IndexOf(',') == 0) _MOL_BAS = "0" + _MOL_BAS;
+                    _MOL_BAS = WithoutLeadingZeros(value);
                     RaisePropertyChanged("MOL_BAS");
                 }
             }
@@ -134,8 +127,7 @@ namespace FileStructureValidationWPF
             {
                 if (_MOL_HAL != value)
                 {
-                    _MOL_HAL = value.Trim().TrimStart('0');
-                    if (_MOL_HAL.Length == 0 || _MOL_HAL.IndexOf(',') == 0) _MOL_HAL = "0" + _MOL_HAL;
+                    _MOL_HAL = WithoutLeadingZeros(value);
                     RaisePropertyChanged("MOL_HAL");
                 }
             }
@@ -149,8 +141,7 @@ namespace FileStructureValidationWPF
             {
                 if (_MOL_OEA != value)
                 {
-                    _MOL_OEA = value.Trim().TrimStart('0');
-                    if (_MOL_OEA.Length == 0 || _MOL_OEA.IndexOf(',') == 0) _MOL_OEA = "0" + _MOL_OEA;
+                    _MOL_OEA = WithoutLeadingZeros(value);
                     RaisePropertyChanged("MOL_OEA");
                 }
             }
@@ -164,8 +155,7 @@ namespace FileStructureValidationWPF
             {
                 if (_MOL_DED != value)
                 {
-                    _MOL_DED = value.Trim().TrimStart('0');
-                    if (_MOL_DED.Length == 0 || _MOL_DED.IndexOf(',') == 0) _MOL_DED = "0" + _MOL_DED;
+                    _MOL_DED = WithoutLeadingZeros(value);
                     RaisePropertyChanged("MOL_DED");
                 }
             }
@@ -264,6 +254,17 @@ namespace FileStructureValidationWPF
                 }
             }
 
+        }
+
+        /// <summary>
+        /// " 0012" becomes "12"; an amount like "0000,75" becomes ",75" after stripping zeros, and
+        /// an all-zero amount becomes empty, so both get their "0" back. A null value throws here.
+        /// </summary>
+        private static string WithoutLeadingZeros(string value)
+        {
+            string amount = value.Trim().TrimStart('0');
+            if (amount.Length == 0 || amount.IndexOf(',') == 0) amount = "0" + amount;
+            return amount;
         }
 
         /// <summary>
